@@ -279,7 +279,7 @@ namespace SmartView.CustomLogic
                 {
                     screenTagArr = screenTagExpr.Split('.');
                 }
-                string exprByTagName = getScreenTag(screenTagArr[0].Replace('#'.ToString(), ""))._Name.Split('/').Last();
+                string exprByTagName = getScreenTag(screenTagArr[0].Replace("#", ""))._Name.Split('/').Last();
                 if (screenTagArr.Length > 1)
                 {
                     for (int i = 1; i < screenTagArr.Length; i++)
